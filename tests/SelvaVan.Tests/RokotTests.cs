@@ -13,11 +13,15 @@ namespace SelvaVan.Tests
     public class RokotTests
     {
         // Событие в виде "номер РР;номер АС;описание;тревога"
+        static string Line(int numRR, int numAS, string desc, bool alarm)
+        {
+            return numRR + ";" + numAS + ";" + desc.Replace(Environment.NewLine, ", ") + ";" + alarm;
+        }
+
         static List<string> Listen(PUO puo)
         {
             List<string> events = new List<string>();
-            puo.EventPUO += (source, numRR, numAS, desc, alarm) =>
-                events.Add(numRR + ";" + numAS + ";" + desc.Replace(Environment.NewLine, ", ") + ";" + alarm);
+            puo.EventPUO += (source, numRR, numAS, desc, alarm) => events.Add(Line(numRR, numAS, desc, alarm));
             return events;
         }
 
@@ -26,8 +30,7 @@ namespace SelvaVan.Tests
         {
             AS as3 = new PUO().ListRR[0].ListAS[2];
             List<string> events = new List<string>();
-            as3.EventAS += (source, numRR, numAS, desc, alarm) =>
-                events.Add(numRR + ";" + numAS + ";" + desc.Replace(Environment.NewLine, ", ") + ";" + alarm);
+            as3.EventAS += (source, numRR, numAS, desc, alarm) => events.Add(Line(numRR, numAS, desc, alarm));
 
             as3.SetStatusByte(0x07);
             Assert.Equal(StateLink.Norma, as3.Link);
@@ -144,8 +147,7 @@ namespace SelvaVan.Tests
         {
             RR rr = new PUO().ListRR[0];
             List<string> events = new List<string>();
-            rr.EventRR += (source, numRR, numAS, desc, alarm) =>
-                events.Add(numRR + ";" + numAS + ";" + desc.Replace(Environment.NewLine, ", ") + ";" + alarm);
+            rr.EventRR += (source, numRR, numAS, desc, alarm) => events.Add(Line(numRR, numAS, desc, alarm));
             Assert.Equal(Color.LightGray, rr.GetColorStatus);
 
             rr.SetStatusBytes(0x90, 0x00);
