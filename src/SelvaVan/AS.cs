@@ -36,6 +36,9 @@ namespace SelvaVan
         public void SetStatusByte(byte b)
         {
             StateLink fromLink = link;
+            StatePower fromMainAB = mainAB;
+            StatePower fromRezervAB = rezervAB;
+            StateAB fromWorkAB = workAB;
             if (b == statusByte)
                 return;
             else
@@ -65,7 +68,6 @@ namespace SelvaVan
                 byte xor = (byte)(b ^ statusByte);
                 if (xor > 0)
                 {
-                    BitArray bitsXor = new BitArray(new byte[] { xor });
                     string desc = "";
                     string tmp = "";
                     bool alarm = false;
@@ -75,7 +77,7 @@ namespace SelvaVan
                         switch (i)
                         {
                             case 0:
-                                if (bitsXor.Get(i))
+                                if (workAB != fromWorkAB)
                                 {
                                     if (bits.Get(i))
                                         tmp = "Рабочая АБ : Основная";
@@ -84,7 +86,7 @@ namespace SelvaVan
                                 }
                                 break;
                             case 1:
-                                if (bitsXor.Get(i))
+                                if (mainAB != fromMainAB)
                                 {
                                     if (bits.Get(i))
                                         tmp = "Основная АБ : Норма";
@@ -96,7 +98,7 @@ namespace SelvaVan
                                 }
                                 break;
                             case 2:
-                                if (bitsXor.Get(i))
+                                if (rezervAB != fromRezervAB)
                                 {
                                     if (bits.Get(i))
                                         tmp = "Резервная АБ : Норма";

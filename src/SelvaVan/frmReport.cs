@@ -204,7 +204,7 @@ namespace SelvaVan
             }
             if (chbOne.Checked)
             {
-                dtf = ev.Date.Substring(0, 10) == dtpOne.Value.ToLocalTime().ToString("dd.MM.yyyy");
+                dtf = ev.Date.Substring(0, 10) == dtpOne.Value.ToString("dd.MM.yyyy");
             }
             return rrf && asf && evf && dtf;
         }

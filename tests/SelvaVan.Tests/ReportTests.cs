@@ -133,10 +133,22 @@ namespace SelvaVan.Tests
             Assert.Equal(new[] { "РР-01 АС-03", "ПУО АС-50" }, shown());
             filter.Checked = false;
 
-            Get<CheckBox>("chbOne").Checked = true;
-            Get<DateTimePicker>("dtpOne").Value = new DateTime(2026, 1, 16, 12, 0, 0);
-            filter.Checked = true;
-            Assert.Equal(new[] { "ПУО АС-50", "РР-01 -" }, shown());
+            // поздний вечер в поясе восточнее UTC: день тот же, что выбран
+            string tz = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                Get<CheckBox>("chbOne").Checked = true;
+                Get<DateTimePicker>("dtpOne").Value = new DateTime(2026, 1, 16, 23, 0, 0);
+                filter.Checked = true;
+                Assert.Equal(new[] { "ПУО АС-50", "РР-01 -" }, shown());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", tz);
+                TimeZoneInfo.ClearCachedData();
+            }
             Assert.Equal("Количество записей : 2", Get<Label>("lblRecCount").Text);
             filter.Checked = false;
             Assert.Equal(4, Grid.Rows.Count);

@@ -76,6 +76,13 @@ namespace SelvaVan.Tests
             Assert.Equal("Рабочая АБ : Резервная", lastDesc);
             Assert.False(lastAlarm);
             Assert.Equal(StateAB.Rezerv, as1.MorkAB);
+
+            // байт без данных не меняет АБ: ни ложной нормы, ни повторной тревоги по возвращении
+            as1.SetStatusByte(0x3F);
+            Assert.Equal("Контролируется, но нет данных", lastDesc);
+            as1.SetStatusByte(0x02);
+            Assert.Equal("На связи", lastDesc);
+            Assert.False(lastAlarm);
         }
 
         [Fact]
