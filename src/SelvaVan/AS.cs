@@ -65,8 +65,7 @@ namespace SelvaVan
                 }
 
 
-                byte xor = (byte)(b ^ statusByte);
-                if (xor > 0)
+                if ((b ^ statusByte) > 0)
                 {
                     string desc = "";
                     string tmp = "";
